@@ -29,6 +29,7 @@ public class SpawnBonus : MonoBehaviour {
     }
 
     public void OnBtnNext() {  // Следующий день и спавн след запчасти
+        StopAllCoroutines(); // таймер показа текущей запчасти больше не нужен
         faderShowroom.GetComponent<LevelLoadFade>().FadeAndLoadLevel(new Color32(0, 0, 0, 0), 1f, false);
         StartCoroutine(OnBtnNextCoroutine());
     }

@@ -61,6 +61,13 @@ namespace UnityEngine
             foreach (GameObject go in roots.Skip(before).ToArray()) Activate(go);
         }
 
+        // A prefab: an object kept out of the scene, that gets no messages until Instantiate copies it.
+        public static GameObject Prefab(GameObject go)
+        {
+            roots.Remove(go);
+            return go;
+        }
+
         // The scene is replaced at the end of the frame.
         internal static void RequestLoad(string name) { pendingScene = name; }
 
@@ -191,7 +198,7 @@ namespace UnityEngine
 
         internal static void StopRoutines(MonoBehaviour owner, string name)
         {
-            routines.RemoveAll(r => r.owner == owner && r.name == name);
+            routines.RemoveAll(r => r.owner == owner && (name == null || r.name == name));
         }
 
         static bool Advance(Routine r)

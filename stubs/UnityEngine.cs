@@ -179,6 +179,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Host.StopRoutines(this, methodName); }
+        public void StopAllCoroutines() { Host.StopRoutines(this, null); }
     }
 
     // World positions are the sums of the local ones; rotation and scale are kept, not composed.
