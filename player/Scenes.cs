@@ -8,6 +8,10 @@ using UnityStandardAssets.Vehicles.Car;
 
 public static class Scenes
 {
+    static readonly CarPartCategory.CarPartCategories[] categories = {
+        CarPartCategory.CarPartCategories.spoilers, CarPartCategory.CarPartCategories.rims,
+        CarPartCategory.CarPartCategories.textures, CarPartCategory.CarPartCategories.carbodys };
+
     public static void Register()
     {
         Host.scenes["menu"] = Menu;
@@ -101,16 +105,27 @@ public static class Scenes
         gui.buyBtn = Btn("Buy", canvas, garage.OnBtnBuy);
         gui.lockIcon = Obj("LockIcon", canvas);
         gui.dialogBuying = Dialog("DialogBuying", canvas, "BuyYes", garage.PlayerBuyCar, "BuyNo");
-        gui.dialogBuyingPart = Obj("DialogBuyingPart", canvas, false);
+        gui.dialogBuyingPart = Dialog("DialogBuyingPart", canvas, "BuyPartYes", garage.PlayerBuyPart, "BuyPartNo");
         gui.dialogNoMoney = Dialog("DialogNoMoney", canvas, "NoMoneyOk", null, null);
         gui.dialogNoVideo = Dialog("DialogNoVideo", canvas, "NoVideoOk", null, null);
         gui.dialogFreeCoins = Dialog("DialogFreeCoins", canvas, "FreeCoinsYes", garage.OnBtnShowRewardedVideo, "FreeCoinsNo");
         gui.partsPanel = Obj("PartsPanel", canvas, false);
         gui.partPriceLbl = Add<Text>("PartPriceLbl", gui.partsPanel).gameObject;
-        gui.partBuyBtn = Obj("BuyPart", gui.partsPanel);
+        gui.partPriceLbl.SetActive(false);
+        gui.partBuyBtn = Btn("BuyPart", gui.partsPanel, garage.OnBtnBuyPart);
+        gui.partBuyBtn.SetActive(false);
         gui.partInstalledLbl = Obj("PartInstalledLbl", gui.partsPanel);
+        for (int i = 0; i < 2; i++)
+        {
+            int index = i;
+            Btn("Part" + i, gui.partsPanel, () => garage.OnBtnTuningPart(index));
+        }
         gui.colorGui = Obj("ColorGui", canvas);
         gui.tuningGui = Obj("TuningGui", canvas);
+        foreach (CarPartCategory.CarPartCategories category in categories)
+        {
+            Btn(category.ToString(), gui.tuningGui, () => garage.OnBtnTuning(category));
+        }
         gui.rimsBonusGui = Obj("RimsBonusGui", canvas, false);
         gui.colorRimsGui = Obj("ColorRimsGui", canvas, false);
         gui.moneyTxt = Add<Text>("Money", canvas);
@@ -182,7 +197,7 @@ public static class Scenes
         GameObject stockSpoiler = Obj("StockSpoiler", body);
 
         GameObject parts = Obj("Parts", car);
-        GameObject spoilers = Category(parts, CarPartCategory.CarPartCategories.spoilers);
+        GameObject spoilers = Category(parts, categories[0]);
         Part(spoilers, 0, 0).AddComponent<OriginalPart>().originalPart = new[] { stockSpoiler.transform };
         ReplaceablePart replaceable = Part(spoilers, 1, 50).AddComponent<ReplaceablePart>();
         replaceable.tuningPart = wing.transform;
@@ -191,9 +206,9 @@ public static class Scenes
         replaceable.colorSetting = color;
         replaceable.useCarMaterial = true;
 
-        GameObject rims = Category(parts, CarPartCategory.CarPartCategories.rims);
-        GameObject textures = Category(parts, CarPartCategory.CarPartCategories.textures);
-        GameObject suspension = Category(parts, CarPartCategory.CarPartCategories.carbodys);
+        GameObject rims = Category(parts, categories[1]);
+        GameObject textures = Category(parts, categories[2]);
+        GameObject suspension = Category(parts, categories[3]);
         string[] looks = { "Stock", "Sport" };
         for (int i = 0; i < looks.Length; i++)
         {
@@ -218,7 +233,7 @@ public static class Scenes
 
     static GameObject Category(GameObject parts, CarPartCategory.CarPartCategories name)
     {
-        CarPartCategory category = Add<CarPartCategory>(name.ToString(), parts);
+        CarPartCategory category = Add<CarPartCategory>(name + "Parts", parts);
         category.carPartCategoryName = name;
         return category.gameObject;
     }
@@ -226,7 +241,7 @@ public static class Scenes
     // The stock part is the first of its category.
     static GameObject Part(GameObject category, int index, int price)
     {
-        CommonPart part = Add<CommonPart>(category.name + index, category);
+        CommonPart part = Add<CommonPart>(category.GetComponent<CarPartCategory>().carPartCategoryName.ToString() + index, category);
         part.carPartCategoryName = category.GetComponent<CarPartCategory>().carPartCategoryName;
         part.carPartIndex = index;
         part.price = price;

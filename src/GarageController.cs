@@ -22,6 +22,9 @@ public class GarageController : MonoBehaviour
     private GarageGUIController guiController;
     private PlayerMoney money;
 
+    private CarPartCategory curCategory;
+    private int curPartIndex;
+
     private void Awake()
     {
         guiController = GetComponent<GarageGUIController>();
@@ -96,8 +99,49 @@ public class GarageController : MonoBehaviour
         }
     }
 
+    public void OnBtnTuning(CarPartCategory.CarPartCategories category)
+    {
+        foreach (CarPartCategory partCategory in cars[curCarIndex].GetComponentsInChildren<CarPartCategory>())
+        {
+            if (partCategory.carPartCategoryName == category)
+            {
+                curCategory = partCategory;
+            }
+        }
+        guiController.partsPanel.SetActive(true);
+    }
+
+    public void OnBtnTuningPart(int index)
+    {
+        curPartIndex = index;
+        // The chosen part is tried on, the other parts of its category are taken off.
+        for (int i = 0; i < curCategory.parts.Length; i++)
+        {
+            curCategory.parts[i].SendMessage("OnBtnPart", i == index);
+        }
+
+        if (curCategory.parts[index].unlocked)
+        {
+            curCategory.installedPartIndex = index;
+            guiController.ShowInstalled();
+        }
+        else
+        {
+            guiController.ShowPartPrice(curCategory.parts[index].price.ToString());
+        }
+    }
+
     public void OnBtnBuyPart()
     {
+        // Only opens the confirmation dialog. Coins are deducted later in PlayerBuyPart.
+        if (money.GetMoney() >= curCategory.parts[curPartIndex].price)
+        {
+            guiController.dialogBuyingPart.SetActive(true);
+        }
+        else
+        {
+            guiController.dialogNoMoney.SetActive(true);
+        }
     }
 
     public int CurCarIndex
@@ -249,6 +293,10 @@ public class GarageController : MonoBehaviour
     
     public void PlayerBuyPart()
     {
+        money.AddMoney(-curCategory.parts[curPartIndex].price);
+        curCategory.UnlockedPart(curPartIndex);
+        curCategory.parts[curPartIndex].unlocked = true;
+        guiController.ShowInstalled();
     }
 
     public Transform GetCarTransform()

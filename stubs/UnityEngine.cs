@@ -80,6 +80,12 @@ namespace UnityEngine
             return default(T);
         }
 
+        // Self and descendants that are active in hierarchy.
+        public T[] GetComponentsInChildren<T>()
+        {
+            return Host.Tree(this).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T();
@@ -152,11 +158,7 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
-        // Self and descendants that are active in hierarchy.
-        public T[] GetComponentsInChildren<T>()
-        {
-            return Host.Tree(gameObject).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
-        }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }

@@ -167,13 +167,72 @@ public class GarageTests : PlayerTest
     }
 
     [Fact]
+    public void TryingOnAPartShowsItOnTheCarUntilAnotherIsChosen()
+    {
+        Run("click Buy", "click BuyYes", "click spoilers", "click Part1");
+        Assert.Equal("price : 50", Label("PartPriceLbl"));
+        Assert.True(Shown("BuyPart"));
+        Transform wing = Find("Wing(Clone)").transform;
+        Assert.Same(Find("Chassis").transform, wing.parent);
+        Assert.Equal(new Color(1f, 0f, 0f), wing.GetComponent<Renderer>().sharedMaterial.GetColor("_Color"));
+        Assert.False(Shown("StockSpoiler"));
+        Run("click Part0");
+        Assert.False(Shown("BuyPart") || Shown("Wing(Clone)"));
+        Assert.True(Shown("StockSpoiler"));
+        Run("click Part1");
+        Assert.Same(wing, Find("Wing(Clone)").transform);
+        Assert.True(Shown("Wing(Clone)"));
+
+        Run("click rims", "click Part1");
+        Assert.StartsWith("RimSport", Find("WheelR").GetComponent<Renderer>().sharedMaterial.name);
+        Run("click Part0");
+        Assert.StartsWith("RimStock", Find("WheelR").GetComponent<Renderer>().sharedMaterial.name);
+
+        Material body = Find("Body").GetComponent<Renderer>().sharedMaterial;
+        Run("click textures", "click Part1");
+        Assert.Equal("Sport", body.mainTexture.name);
+        Assert.Equal("SportIllum", body.GetTexture("_Illum").name);
+        Run("click Part0");
+        Assert.Equal("Stock", body.mainTexture.name);
+
+        Run("click carbodys", "click Part1");
+        Assert.Equal(0.9f, Find("MountPoint").transform.localPosition.y, 0.001f);
+        Run("click Part0");
+        Assert.Equal(1f, Find("MountPoint").transform.localPosition.y, 0.001f);
+    }
+
+    [Fact]
+    public void BoughtPartStaysUnlockedForThatCarAlone()
+    {
+        Run("click Buy", "click BuyYes", "click spoilers", "click Part1", "click BuyPart");
+        Assert.True(Shown("DialogNoMoney"));
+        Assert.False(Shown("DialogBuyingPart"));
+        Run("click NoMoneyOk");
+
+        Garage().FreeCoinsReward();
+        Run("click BuyPart");
+        Assert.True(Shown("DialogBuyingPart"));
+        Run("click BuyPartYes");
+        Assert.Equal("950", Label("Money"));
+        Assert.False(Shown("BuyPart") || Shown("PartPriceLbl"));
+        Run("click Part0", "click Part1");
+        Assert.False(Shown("BuyPart"));
+
+        Run("load garage", "click spoilers", "click Part1");
+        Assert.False(Shown("BuyPart"));
+        Run("click Next", "click Buy", "click BuyYes", "click spoilers", "click Part1");
+        Assert.True(Shown("BuyPart"));
+    }
+
+    [Fact]
     public void DamagePartsSendsItsMeshesToTheDeformationAndResetsThem()
     {
+        Run("click Buy", "click BuyYes", "click spoilers", "click Part1");
         GameObject car = Find("Car0");
         MeshDeformation deformation = car.GetComponent<MeshDeformation>();
         car.GetComponent<DamageParts>().SetDamageParts();
         Assert.True(deformation.deformed);
-        Assert.Equal(new[] { Find("Body").GetComponent<MeshFilter>() }, deformation.deformMeshes);
+        Assert.Equal(new[] { Find("Body").GetComponent<MeshFilter>(), Find("Wing(Clone)").GetComponent<MeshFilter>() }, deformation.deformMeshes);
         car.GetComponent<DamageParts>().SetNoDamageParts();
         Assert.False(deformation.deformed);
         Assert.Empty(deformation.deformMeshes);
