@@ -341,7 +341,7 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return Host.step; } }
     }
 
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -349,9 +349,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return Host.keyUp == key; }
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
