@@ -241,8 +241,9 @@ public static class Scenes
     // The stock part is the first of its category.
     static GameObject Part(GameObject category, int index, int price)
     {
-        CommonPart part = Add<CommonPart>(category.GetComponent<CarPartCategory>().carPartCategoryName.ToString() + index, category);
-        part.carPartCategoryName = category.GetComponent<CarPartCategory>().carPartCategoryName;
+        CarPartCategory.CarPartCategories name = category.GetComponent<CarPartCategory>().carPartCategoryName;
+        CommonPart part = Add<CommonPart>(name.ToString() + index, category);
+        part.carPartCategoryName = name;
         part.carPartIndex = index;
         part.price = price;
         return part.gameObject;
