@@ -94,6 +94,7 @@ public static class Scenes
         GarageController garage = main.AddComponent<GarageController>();
         GarageGUIController gui = main.AddComponent<GarageGUIController>();
         PlayerMoney money = main.AddComponent<PlayerMoney>();
+        garage.nextSceneName = "Menu";
         garage.prevSceneName = "menu";
 
         GameObject canvas = Obj("GarageGUI");

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 /// <summary>
 /// Paints every colorable part with one shared material and the current car color.
@@ -13,6 +14,7 @@ public class ColorSetting : MonoBehaviour { // Покраска запчасте
     public Transform[] colorBtns;
     [Range(0f, 1f)]
     public float btnOpacity;
+    List<Material> paintedMaterials = new List<Material>(); // копии материала, созданные прошлой покраской
 
     void Start() {
         PaintCar();
@@ -20,12 +22,17 @@ public class ColorSetting : MonoBehaviour { // Покраска запчасте
     }
 
     void PaintCar() { // Покраска всех цветных деталей в текущий цвет машиной
+        foreach(Material painted in paintedMaterials) { // прошлые копии больше не нужны
+            Destroy(painted);
+        }
+        paintedMaterials.Clear();
         foreach(Transform part in colorableParts) {
             if(part.GetComponent<Renderer>()) {
                 // Assigning material and then reading .material gives each renderer its own
                 // instance, so the shared carMaterial is not recolored.
                 part.GetComponent<Renderer>().material = carMaterial;
                 part.GetComponent<Renderer>().material.SetColor("_Color", carColor);
+                paintedMaterials.Add(part.GetComponent<Renderer>().material);
                 if(cubemap) {
                     part.GetComponent<Renderer>().material.SetTexture("_Cube", cubemap);
                 }

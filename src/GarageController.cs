@@ -306,7 +306,7 @@ public class GarageController : MonoBehaviour
 
     public void OnBtnNextScene()
     {
-		PhotonNetwork.LoadLevel("Menu");
+		PhotonNetwork.LoadLevel(nextSceneName);
     }
 
     public void OnBtnPrevScene()

@@ -31,6 +31,12 @@ public class GarageGUIController : MonoBehaviour
     private string prefacePrice = "price : ";
     private Color tmpColor = Color.white;
     
+    void Awake()
+    {
+        // The colour the money text returns to after a flash is its own colour, not white.
+        tmpColor = moneyTxt.color;
+    }
+
     /// <summary>
     /// Locked cars show the price, buy button and lock icon. Unlocked ones show the select button
     /// and colour options.

@@ -23,6 +23,7 @@ namespace UnityEngine
         {
             if (obj is GameObject go) go.DestroyNow();
             else if (obj is Component c) { c.gameObject.components.Remove(c); c.destroyed = true; }
+            else obj.destroyed = true;
         }
 
         // Copies the GameObject of original with its children and components, places it in the

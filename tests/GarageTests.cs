@@ -158,7 +158,7 @@ public class GarageTests : PlayerTest
         Run("wait 10");
         Assert.Null(Find("Wing(Clone)"));
         Assert.True(Shown("Rim1(Clone)"));
-        Run("click ShowroomNext", "wait 1.1");
+        Run("click ShowroomNext", "click ShowroomNext", "wait 1.1");
         Assert.Null(Find("Rim1(Clone)"));
         Assert.True(Shown("GarageGUI"));
         Assert.False(Shown("Showroom"));
