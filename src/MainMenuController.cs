@@ -23,7 +23,7 @@ public class MainMenuController : MonoBehaviour
 		if (AdsManager.Instance) {
 			// Rate and Try Our Games show only for the Google market. Without an AdsManager their
 			// scene state is left as is.
-			if ((int)AdsManager.Instance.market == (int)AdsManager.Market.Google) {
+			if (AdsManager.Instance.market == AdsManager.Market.Google) {
 				btnRate.SetActive (true);
 				btnTryOurGames.SetActive (true);
 			} else {
