@@ -126,8 +126,8 @@ public class GarageGUIController : MonoBehaviour
     public void ShowTuningButtons(bool show)
     {
         // Turned off first, then shown again only if the rims bonus panel is active.
-        colorRimsGui.gameObject.SetActive(false);
-        tuningGui.gameObject.SetActive(show);
+        colorRimsGui.SetActive(false);
+        tuningGui.SetActive(show);
         
         colorRimsGui.SetActive(rimsBonusGui.activeInHierarchy);
     }
