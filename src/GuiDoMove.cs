@@ -7,9 +7,9 @@ public class GuiDoMove : MonoBehaviour
 	private void Start()
 	{
 		Image image = GetComponent<Image> ();
-        RectTransform textUI = image.rectTransform; 
+        RectTransform imageTransform = image.rectTransform; 
         // Drifts 45 units left and up over 20 seconds, then back, endlessly.
-        textUI.
+        imageTransform.
             DOMove(new Vector3(-45, 45, 0), 20, false).
             SetRelative().
             SetLoops(-1, LoopType.Yoyo);
