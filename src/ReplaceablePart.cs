@@ -61,7 +61,7 @@ public class ReplaceablePart : MonoBehaviour {  // Заменяемая запч
                 installedPart.gameObject.layer = 9; // видна только в гараже
 
                 // задаем всем дочерним элементам установленной запчасти такой же слой 'вижу только Гараж'
-                if(installedPart.transform.childCount > 0) {
+                if(installedPart.childCount > 0) {
                     foreach(Transform ch in installedPart) {
                         ch.gameObject.layer = 9;
                     }
@@ -82,45 +82,45 @@ public class ReplaceablePart : MonoBehaviour {  // Заменяемая запч
 
     void PaintPart() {
         if(installedPart != null) {
-            Renderer temp = null;
+            Renderer partRenderer = null;
             try {
-                temp = installedPart.GetComponent<Renderer>();
+                partRenderer = installedPart.GetComponent<Renderer>();
             } catch { }
-            if(temp) {
+            if(partRenderer) {
                 // The car material only replaces untextured materials. An explicit material
                 // applies only when useCarMaterial is off.
-                if(temp.material.mainTexture == null && useCarMaterial) {
-                    temp.material = colorSetting.carMaterial;
+                if(partRenderer.material.mainTexture == null && useCarMaterial) {
+                    partRenderer.material = colorSetting.carMaterial;
                 }
                 if(material && !useCarMaterial) {
-                    temp.material = material;
+                    partRenderer.material = material;
                 }
                 // The root is always recolored, while children are only recolored when they got a
                 // new material.
-                temp.material.SetColor("_Color", colorSetting.carColor);
+                partRenderer.material.SetColor("_Color", colorSetting.carColor);
                 if(colorSetting.cubemap) {
-                    temp.material.SetTexture("_Cube", colorSetting.cubemap);
+                    partRenderer.material.SetTexture("_Cube", colorSetting.cubemap);
                 }
             }
             foreach(Transform child in installedPart) {
                 bool needPaint = false;
-                Renderer tempChild = null;
+                Renderer childRenderer = null;
                 try {
-                    tempChild = child.GetComponent<Renderer>();
+                    childRenderer = child.GetComponent<Renderer>();
                 } catch { }
-                if(tempChild) {
-                    if(tempChild.material.mainTexture == null && useCarMaterial) {
-                        tempChild.material = colorSetting.carMaterial;
+                if(childRenderer) {
+                    if(childRenderer.material.mainTexture == null && useCarMaterial) {
+                        childRenderer.material = colorSetting.carMaterial;
                         needPaint = true;
                     }
                     if(material && !useCarMaterial) {
-                        tempChild.material = material;
+                        childRenderer.material = material;
                         needPaint = true;
                     }
                     if(needPaint) {
-                        tempChild.material.SetColor("_Color", colorSetting.carColor);
+                        childRenderer.material.SetColor("_Color", colorSetting.carColor);
                         if(colorSetting.cubemap) {
-                            tempChild.material.SetTexture("_Cube", colorSetting.cubemap);
+                            childRenderer.material.SetTexture("_Cube", colorSetting.cubemap);
                         }
                     }
                 }
@@ -141,7 +141,7 @@ public class ReplaceablePart : MonoBehaviour {  // Заменяемая запч
             if(part.GetComponent<MeshFilter>()) {
                 damagePart.AddDamagePart(part.GetComponent<MeshFilter>());
             }
-            if(part.transform.childCount > 0) {
+            if(part.childCount > 0) {
                 foreach(Transform child in part) {
                     if(child.GetComponent<MeshFilter>()) {
                         damagePart.AddDamagePart(child.GetComponent<MeshFilter>());
